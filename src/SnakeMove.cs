@@ -189,6 +189,7 @@ public class SnakeMove : MonoBehaviour {
 		if (col.collider.name == "Food") {
 			foodcount++;
 			GetComponent<AudioSource> ().PlayOneShot (bite);
+			AddPiece ();	// if SNAKE head eats the current FOOD
 			// Every fifth meal adds 500 and a level on top of the 200 from AddPiece. The fifth
 			// meal gives 700 in all and raises level 1 to 2.
 			if (foodcount % 5 == 0) {
@@ -210,7 +211,6 @@ public class SnakeMove : MonoBehaviour {
 				spritelevelup.SetActive (true);
 				StartCoroutine(yoket2());
 			}
-			AddPiece ();	// if SNAKE head eats the current FOOD
 			// The spawner only creates food while this field is null, so the field must be cleared
 			// before it is called.
 			Destroy (uretilenson_food);
