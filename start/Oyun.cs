@@ -31,7 +31,7 @@ public static class Oyun {
 	}
 
 	public static void Bas (string dugme) {
-		var b = Motor.sahne.SelectMany (g => g.bilesenler).FirstOrDefault (c => (c is butonclick || c is Menu_Butonları) && c.GetType ().GetMethod (dugme) != null);
+		var b = Motor.sahne.SelectMany (g => g.bilesenler).FirstOrDefault (c => (c is butonclick || c is Menu_Butonları) && c.GetType ().GetMethod (dugme)?.DeclaringType == c.GetType ());
 		if (b == null) Console.WriteLine ("No button " + dugme);
 		else b.GetType ().GetMethod (dugme).Invoke (b, null);
 	}

@@ -129,7 +129,8 @@ namespace UnityEngine {
 		public void StartCoroutine (IEnumerator e) => Motor.Ilerle (this, e);
 	}
 
-	// Turns about y only; a child's offset turns with its parent, but scale does not pass to it.
+	// Turns about y only. A child keeps its local offset, which turns with its parent; scale does not
+	// pass to it.
 	public class Transform : Component {
 		public Transform parent;
 		public List<Transform> cocuklar = new ();
