@@ -16,7 +16,7 @@ namespace UnityEngine {
 		public static int bekleyen = -1;
 		// Builds level 1, the game scene; level 0, the menu, is not part of this code.
 		public static Action oyunSahnesi;
-		static List<(MonoBehaviour m, IEnumerator e, float t)> korutinler = new ();
+		static List<(IEnumerator e, float t)> korutinler = new ();
 		static HashSet<(Collider, Collider)> temaslar = new ();
 
 		public static void Kare () {
@@ -37,7 +37,7 @@ namespace UnityEngine {
 			temaslar = yeni;
 			foreach (var m in Bilesenler<MonoBehaviour> ()) Gonder (m, "Update");
 			foreach (var k in korutinler.ToArray ())
-				if (Time.time >= k.t && korutinler.Remove (k)) Ilerle (k.m, k.e);
+				if (Time.time >= k.t && korutinler.Remove (k)) Ilerle (k.e);
 		}
 
 		// Enabled components of active objects, taken before any of them runs.
@@ -54,8 +54,8 @@ namespace UnityEngine {
 			return Math.Abs (d.x) * 2 < s.x && Math.Abs (d.y) * 2 < s.y && Math.Abs (d.z) * 2 < s.z;
 		}
 
-		public static void Ilerle (MonoBehaviour m, IEnumerator e) {
-			if (e.MoveNext ()) korutinler.Add ((m, e, Time.time + ((WaitForSeconds) e.Current).saniye));
+		public static void Ilerle (IEnumerator e) {
+			if (e.MoveNext ()) korutinler.Add ((e, Time.time + ((WaitForSeconds) e.Current).saniye));
 		}
 
 		public static GameObject Kopya (GameObject o) {
@@ -126,7 +126,7 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		public bool basladi;
-		public void StartCoroutine (IEnumerator e) => Motor.Ilerle (this, e);
+		public void StartCoroutine (IEnumerator e) => Motor.Ilerle (e);
 	}
 
 	// Turns about y only. A child keeps its local offset, which turns with its parent; scale does not
