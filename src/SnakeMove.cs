@@ -87,6 +87,12 @@ public class SnakeMove : MonoBehaviour {
 		interstitial.LoadAd(request); 
 	}
 
+	// Each level load makes new ads in Start, so the old ones go with the scene.
+	void OnDestroy () {
+		bannerView.Destroy ();
+		interstitial.Destroy ();
+	}
+
 	public void ReklamGoster() {
 		// About one call in three shows the interstitial, and only if it has loaded.
 		if (UnityEngine.Random.Range (0, 3) == 0) {

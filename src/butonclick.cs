@@ -10,8 +10,8 @@ public class butonclick : MonoBehaviour {
 	}
 
 	public void SolaDonder() {
-		if ((int)GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y != 0) {		// A turn is only allowed when the head is not already moving along this axis, so it can never turn straight back
-			if ((int)GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y != 180) {
+		if (Mathf.RoundToInt(GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y) != 0) {		// A turn is only allowed when the head is not already moving along this axis, so it can never turn straight back
+			if (Mathf.RoundToInt(GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y) != 180) {
 				GameObject.FindGameObjectWithTag("kafa").GetComponent<SnakeMove>().yon = 2;
 			}
 		}
@@ -19,25 +19,25 @@ public class butonclick : MonoBehaviour {
 
 	public void SagaDonder() {
 		// Left or right is only allowed while the heading is neither 0 nor 180.
-		if ((int)GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y != 0) {
-			if  ((int)GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y != 180) {
+		if (Mathf.RoundToInt(GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y) != 0) {
+			if  (Mathf.RoundToInt(GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y) != 180) {
 								GameObject.FindGameObjectWithTag("kafa").GetComponent<SnakeMove>().yon = 1;
 			}
 		}
 	}
 
 	public void YukariDonder() {
-		// The int cast truncates, so a heading of 89.9 reads as 89 and passes this check.
-		if ((int)GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y != 90) {
-			if((int)GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y != 270){
+		// The heading is rounded, so one read back as 89.99 counts as 90 and cannot turn straight back.
+		if (Mathf.RoundToInt(GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y) != 90) {
+			if(Mathf.RoundToInt(GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y) != 270){
 				GameObject.FindGameObjectWithTag("kafa").GetComponent<SnakeMove>().yon = 3;
 			}
 		}
 	}
 
 	public void AsagiDonder() {
-		if ((int)GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y != 90) {
-					if ((int)GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y != 270) {
+		if (Mathf.RoundToInt(GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y) != 90) {
+					if (Mathf.RoundToInt(GameObject.FindGameObjectWithTag("kafa").transform.rotation.eulerAngles.y) != 270) {
 						GameObject.FindGameObjectWithTag("kafa").GetComponent<SnakeMove>().yon = 4;
 					}
 			}

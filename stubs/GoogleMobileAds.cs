@@ -25,6 +25,7 @@ namespace GoogleMobileAds.Api {
 		public bool IsLoaded () => yuklendi;
 		public void Show () => Console.WriteLine (GetType ().Name + " shown");
 		public void Hide () => Console.WriteLine (GetType ().Name + " hidden");
+		public void Destroy () => Console.WriteLine (GetType ().Name + " destroyed");
 	}
 
 	public class BannerView : Reklam {

@@ -21,6 +21,7 @@ namespace UnityEngine {
 
 		public static void Kare () {
 			if (bekleyen >= 0) {
+				foreach (var m in Bilesenler<MonoBehaviour> ()) Gonder (m, "OnDestroy");
 				sahne.Clear (); korutinler.Clear (); temaslar.Clear ();
 				Application.loadedLevel = bekleyen; bekleyen = -1;
 				Console.WriteLine ("Level " + Application.loadedLevel + " loaded");
@@ -192,6 +193,10 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float time, timeScale = 1;
+	}
+
+	public static class Mathf {
+		public static int RoundToInt (float f) => (int) MathF.Round (f);
 	}
 
 	public static class Random {

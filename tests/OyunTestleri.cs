@@ -63,6 +63,11 @@ public class OyunTestleri {
 			Assert.Equal (dx * 5, kafa.position.x - yer.x, 3);
 			Assert.Equal (dz * 5, kafa.position.z - yer.z, 3);
 		}
+		// A heading read back just below 90 still refuses 270.
+		kafa.localEulerAngles = new Vector3 (0, 89.99f, 0);
+		Oyun.Bas ("YukariDonder");
+		Oyun.Oyna (1);
+		Assert.Equal (89.99f, kafa.rotation.eulerAngles.y, 2);
 		Assert.False (Yilan.oyunbitti);
 	}
 
@@ -148,6 +153,9 @@ public class OyunTestleri {
 			Assert.Contains ("InterstitialAd shown", cikti.ToString ());
 		} else Oyun.Oyna (1);
 		Assert.NotSame (eski, Yilan);
+		// The old scene's ads go with it.
+		Assert.Contains ("BannerView destroyed", cikti.ToString ());
+		Assert.Contains ("InterstitialAd destroyed", cikti.ToString ());
 		Assert.InRange (Yilan.puan, 0, 1);
 		Assert.Equal (1, Time.timeScale);
 	}
